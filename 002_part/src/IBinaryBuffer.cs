@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// ToBytes and FromBytes form a pair: one writes, the other reads back.
+/// </summary>
+public interface IBinaryBuffer
+{
+  byte[] ToBytes();
+
+  void FromBytes(byte[] data);
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Gets only the text, with no source argument, unlike DataReceivedHandler.
+/// </summary>
+public delegate void MessageHandler(string message);
