@@ -21,5 +21,5 @@ public class DynamicPayload
     /// <summary>
     /// Readonly fixes only the reference; entries can still be added or removed.
     /// </summary>
-    public readonly Dictionary<string, string> Extras;
+    public readonly Dictionary<string, string> Extras = new Dictionary<string, string>();
 }
