@@ -18,6 +18,7 @@ namespace IABUninstaller
                     // does not throw on entries without a name.
                     string displayName = Convert.ToString(subKey.GetValue("DisplayName"));
                     string uninstallStr = Convert.ToString(subKey.GetValue("UninstallString"));
+                    subKey.Close();
                     // A failure on one entry is printed and the scan moves on to the next subkey.
                     try {
 			            if (displayName.Contains("Intelligent API Bridge")) {
@@ -49,11 +50,13 @@ namespace IABUninstaller
 									try {
 										RegistryKey iabKey = reg.OpenSubKey(str);
 										if (iabKey == null) break;
+										iabKey.Close();
 									} catch (Exception e) {
 										Console.WriteLine(e.Message);
 										break;
 									}
 								}
+								proc.Close();
 							} else {
 									System.Diagnostics.Process proc = new System.Diagnostics.Process {
 										StartInfo = {
@@ -72,11 +75,13 @@ namespace IABUninstaller
 										try {
 											RegistryKey iabKey = reg.OpenSubKey(str);
 											if (iabKey == null) break;
+											iabKey.Close();
 										} catch (Exception e) {
 											Console.WriteLine(e.Message);
 											break;
 										}
 									}
+									proc.Close();
 							}
 						}
 					} catch (Exception inner) {
