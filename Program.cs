@@ -9,11 +9,10 @@ namespace IABUninstaller
         static void Main(string[] args)
         {
             try {
-                RegistryKey localMachine = Registry.LocalMachine;
-                RegistryKey reg = localMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall");
-                foreach (string str in reg.GetSubKeyNames())
+                RegistryKey reg = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall");
+                foreach (string subKeyName in reg.GetSubKeyNames())
                 {
-                    RegistryKey subKey = reg.OpenSubKey(str);
+                    RegistryKey subKey = reg.OpenSubKey(subKeyName);
                     // Convert.ToString turns a missing value into an empty string, so Contains
                     // does not throw on entries without a name.
                     string displayName = Convert.ToString(subKey.GetValue("DisplayName"));
@@ -48,7 +47,7 @@ namespace IABUninstaller
 								for (int i = 0; i < 10; i++) {
 									System.Threading.Thread.Sleep(5000);
 									try {
-										RegistryKey iabKey = reg.OpenSubKey(str);
+										RegistryKey iabKey = reg.OpenSubKey(subKeyName);
 										if (iabKey == null) break;
 										iabKey.Close();
 									} catch (Exception e) {
@@ -73,7 +72,7 @@ namespace IABUninstaller
 									for (int i = 0; i < 10; i++) {
 										System.Threading.Thread.Sleep(5000);
 										try {
-											RegistryKey iabKey = reg.OpenSubKey(str);
+											RegistryKey iabKey = reg.OpenSubKey(subKeyName);
 											if (iabKey == null) break;
 											iabKey.Close();
 										} catch (Exception e) {
