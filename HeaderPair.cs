@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// As a struct, a default instance has null Name and Value.
 /// </summary>

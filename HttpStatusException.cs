@@ -1,7 +1,5 @@
 using System;
 using System.Net;
-using System.Runtime.CompilerServices;
-using System.Security.Permissions;
 
 public class HttpStatusException : Exception
 {

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 /// <summary>
 /// ToBytes and FromBytes form a pair: one writes, the other reads back.
 /// </summary>
